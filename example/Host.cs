@@ -261,7 +261,7 @@ public static class Host
                 + (home.playerProfileTextBox.enabled ? "   [name TEXT]" : "") + "   [back]");
         if (Shown(ui.surityPanel))
             screen.AppendLine("Dialog: " + ui.requestString.text + "   [yes, no]");
-        screen.AppendLine("Music: " + music.clip?.name + "   Effects: " + effects.clip?.name);
+        screen.AppendLine("Music: " + music.clip?.name + "   Effects: " + effects.clip?.name + "   Volume: " + AudioListener.volume);
         return screen.ToString();
     }
 }

@@ -56,21 +56,19 @@ public class HomeScreenUI : MonoBehaviour
 
 
 
-        // Here a toggle value of true goes with muted audio, the reverse of the pairing used in
-        // Start.
         if (SoundManager.audioOn)
         {
             SoundManager.audioOn = false;
             AudioListener.volume = 0;
-            audioToggle.value = true;
-            audioToggle2.value = true;
+            audioToggle.value = false;
+            audioToggle2.value = false;
         }
         else
         {
             SoundManager.audioOn = true;
             AudioListener.volume = 1;
-            audioToggle.value = false;
-            audioToggle2.value = false;
+            audioToggle.value = true;
+            audioToggle2.value = true;
         }
     }
 

@@ -208,5 +208,6 @@ public class QuestionAndAnswersManager : MonoBehaviour {
 
     public void reloadBanner()
     {
+        AppodealDemo.instance.showBanner();
     }
 }

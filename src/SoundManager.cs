@@ -17,16 +17,15 @@ public class SoundManager : MonoBehaviour
     public AudioClip dialogueBox;
     public AudioClip lifeLineClip;
     /// <summary>
-    /// Static flag set to true on every Awake.
+    /// Static flag, true once at start, so the audio setting carries over a scene reload.
     /// </summary>
-    public static bool audioOn;
+    public static bool audioOn = true;
     
     
     void Awake()
     {
         
         instance = this;
-        audioOn = true;
     }
 	
     void Update()

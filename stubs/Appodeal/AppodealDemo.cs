@@ -25,4 +25,9 @@ public class AppodealDemo : MonoBehaviour
     {
         Debug.Log("Appodeal: skippable video");
     }
+
+    public void showBanner()
+    {
+        Debug.Log("Appodeal: banner");
+    }
 }
