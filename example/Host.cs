@@ -235,7 +235,7 @@ public static class Host
             screen.AppendLine("Prize " + QuestionAndAnswersManager.instance.priceMoneyLabel.text + "   [money]");
         if (Shown(ui.priceMoneyParent))
             for (int i = 14; i >= 0; i--)
-                screen.AppendLine((ui.priceMoneyArray[i].alpha == 1 ? "  > " : "    ") + ui.priceMoneyArray[i].text);
+                screen.AppendLine((ui.priceMoneyArray[i].alpha == 1 ? "  * " : "    ") + ui.priceMoneyArray[i].text);
         if (Shown(ui.queAnsPanel))
         {
             screen.AppendLine("Q: " + ui.questionString.text);
