@@ -72,10 +72,9 @@ public static class Host
         return Label("label", button);
     }
 
-    static UIButton Lifeline(string command, Component parent, string sprite, Action handler)
+    static UIButton Lifeline(string command, Component parent, Action handler)
     {
         var button = Button(command, parent, handler);
-        button.normalSprite = sprite;
         button.gameObject.AddComponent<Animator>();
         return button;
     }
@@ -103,7 +102,7 @@ public static class Host
         Button("options", home.homeSprite, home.OnOptions);
         Button("profile", home.homeSprite, home.OnProfile);
         Button("quit", home.homeSprite, home.OnQuit);
-        ui.twitter = Lifeline("twitter", home.homeSprite, "twitter", ui.twitterSelect);
+        ui.twitter = Lifeline("twitter", home.homeSprite, ui.twitterSelect);
 
         home.mainPanel = Widget<UIPanel>("mainPanel", ui, false);
         manager.priceMoneyLabel = Label("priceMoneyLabel", home.mainPanel);
@@ -121,11 +120,11 @@ public static class Host
         ui.opt3 = Option("c", ui.queAnsPanel, check.checkForCisTrue);
         ui.opt4 = Option("d", ui.queAnsPanel, check.checkForDisTrue);
 
-        ui.life5050 = Lifeline("5050", home.mainPanel, "5050On", ui.lifeLine5050);
-        ui.lifeAud = Lifeline("poll", home.mainPanel, "AudiancePollOn", ui.lifeLineAudiencePoll);
-        ui.lifePhone = Lifeline("phone", home.mainPanel, "PhoneOn", ui.lifeLinePhoneFriend);
+        ui.life5050 = Lifeline("5050", home.mainPanel, ui.lifeLine5050);
+        ui.lifeAud = Lifeline("poll", home.mainPanel, ui.lifeLineAudiencePoll);
+        ui.lifePhone = Lifeline("phone", home.mainPanel, ui.lifeLinePhoneFriend);
         ui.lifePhone.gameObject.AddComponent<TweenScale>();
-        ui.lifeChangeQue = Lifeline("change", home.mainPanel, "QuestionReplaceOn", ui.lifeLineChangeQuestion);
+        ui.lifeChangeQue = Lifeline("change", home.mainPanel, ui.lifeLineChangeQuestion);
         ui.lifePhoneAnswer = Widget<UIButton>("lifePhoneAnswer", home.mainPanel, false);
         ui.lifePhoneAnswer.gameObject.AddComponent<Animator>();
         ui.lifePhoneAnswer.gameObject.AddComponent<TweenScale>();
@@ -244,7 +243,7 @@ public static class Host
         }
         if (Shown(home.mainPanel))
             screen.AppendLine("Lifelines: " + string.Join(", ", new[] { ui.life5050, ui.lifeAud, ui.lifePhone, ui.lifeChangeQue }
-                .Select(b => b.normalSprite + (b.enabled ? "" : " (off)"))));
+                .Select(b => b.gameObject.name + (" " + b.normalSprite).TrimEnd() + (b.enabled ? "" : " (off)"))));
         if (Shown(ui.audiencePollPanel))
             screen.AppendLine("Audience poll: " + ui.audiencePollPanel.normalSprite);
         if (Shown(ui.connectingLable))
