@@ -196,9 +196,11 @@ public class HomeScreenUI : MonoBehaviour
         }
         // The score is saved only while the name input is enabled, which setProfile switches on
         // after a game ends. Visiting the profile from the menu therefore keeps the stored score.
+        // highScoreInt is saved with it, so a win's top prize is not beaten by a later, lower one.
         if (score.text != "Not Available!" && playerProfileTextBox.GetComponent<UIInput>().enabled)
         {
             PlayerPrefs.SetString("highScore", score.text);
+            PlayerPrefs.SetInt("highScoreInt", (int)CheckForTrueOrFalse.priceMoney);
         }
         playerProfileTextBox.GetComponent<UIInput>().enabled = false;
         playerProfileTextBox.GetComponent<Collider>().enabled = false;

@@ -89,9 +89,7 @@ public class UIManager : MonoBehaviour {
 	
     void Update()
     {
-        // GetKey is true on every frame the key is held, so the dialog is shown again each frame
-        // while Escape is down.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if(!HomeScreenUI.instance.homeSprite.gameObject.activeSelf)
             {
@@ -105,7 +103,7 @@ public class UIManager : MonoBehaviour {
             
         if(HomeScreenUI.instance.profilePanel.gameObject.activeSelf)
         {
-            if(Input.GetKey(KeyCode.Escape))
+            if(Input.GetKeyDown(KeyCode.Escape))
             {
                 questionAndAnswerManager.GetComponent<QuestionAndAnswersManager>().reloadBanner();
                 HomeScreenUI.instance.profilePanel.gameObject.SetActive(false);

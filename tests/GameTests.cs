@@ -96,7 +96,7 @@ public class GameTests
     }
 
     [Fact]
-    public void WinningStageFifteenPaysTheTopPrizeAndKeepsTheName()
+    public void WinningStageFifteenPaysTheTopPrizeAndKeepsTheNameAndTheBest()
     {
         PlayTo(15);
         Do(right, "yes", "next");
@@ -107,6 +107,11 @@ public class GameTests
         Assert.Equal("Ravi", PlayerPrefs.GetString("profileName"));
         Assert.Equal("7,00,00,000", PlayerPrefs.GetString("highScore"));
         Assert.True(home.homeSprite.gameObject.activeSelf);
+        // A later, lower prize is no new best.
+        PlayTo(12);
+        Do(wrong, "yes", "next");
+        Assert.False(home.profilePanel.gameObject.activeSelf);
+        Assert.Equal("7,00,00,000", PlayerPrefs.GetString("highScore"));
     }
 
     [Theory]

@@ -118,6 +118,8 @@ namespace UnityEngine
         internal static KeyCode key;
         internal static bool mouseDown;
         public static bool GetKey(KeyCode code) => code != KeyCode.None && code == key;
+        // A key here is pressed for one frame only, so it is down on every frame it is held.
+        public static bool GetKeyDown(KeyCode code) => GetKey(code);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
     }
 
