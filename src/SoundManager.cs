@@ -38,20 +38,20 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void OnStart()
     {
-       gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = initialClip;
-       gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+       gameObject.GetComponent<AudioSource>().clip = initialClip;
+       gameObject.GetComponent<AudioSource>().Play();
     }
 
     public void onStartGame()
     {
-       gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = gamePlayClip;
-       gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+       gameObject.GetComponent<AudioSource>().clip = gamePlayClip;
+       gameObject.GetComponent<AudioSource>().Play();
     }
 
     public void OnVictory()
     {
-        gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = victoryClip;
-        gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().Play();
+        gameObject.GetComponent<AudioSource>().clip = victoryClip;
+        gameObject.GetComponent<AudioSource>().Play();
     }
 
     public void OnClick()
@@ -83,8 +83,8 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void OnLose()
     {
-        gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().clip = loseClip;
-        gameObject.GetComponent<AudioSource>().GetComponent<AudioSource>().PlayOneShot(loseClip);
+        gameObject.GetComponent<AudioSource>().clip = loseClip;
+        gameObject.GetComponent<AudioSource>().PlayOneShot(loseClip);
     }
        
 }
