@@ -142,7 +142,7 @@ public class CheckForTrueOrFalse : MonoBehaviour {
         SoundManager.instance.OnVictory();
         HomeScreenUI.instance.OnProfile();
         HomeScreenUI.instance.playerName.text = "Type your name here!";
-        HomeScreenUI.instance.playerProfileTextBox.GetComponent<UIInput>().enabled = true;
+        HomeScreenUI.instance.playerProfileTextBox.enabled = true;
         HomeScreenUI.instance.playerProfileTextBox.GetComponent<Collider>().enabled = true;
         HomeScreenUI.instance.score.text = moneyString;
         // A used lifeline is drawn at full alpha and stored as 1, an unused one at half alpha and

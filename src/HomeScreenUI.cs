@@ -96,7 +96,7 @@ public class HomeScreenUI : MonoBehaviour
     public void OnOptions()
     {
         SoundManager.instance.OnClick();
-        (optPanel).transform.localScale = new Vector3(0, 0, 0);
+        optPanel.transform.localScale = new Vector3(0, 0, 0);
         optPanel.gameObject.SetActive(true);
         StartCoroutine(optPane(optPanel, new Vector3(1, 1, 1)));
     }
@@ -139,7 +139,7 @@ public class HomeScreenUI : MonoBehaviour
     public void OnProfile()
     {
         SoundManager.instance.OnClick();
-        (profilePanel).transform.localScale = new Vector3(0, 0, 0);
+        profilePanel.transform.localScale = new Vector3(0, 0, 0);
         profilePanel.gameObject.SetActive(true);
         if (PlayerPrefs.GetString("profileName") == string.Empty)
         {
@@ -157,7 +157,6 @@ public class HomeScreenUI : MonoBehaviour
         }
         else
         {
-            score.text = string.Empty;
             score.text = "₹ " + PlayerPrefs.GetString("highScore");
         }
 
@@ -197,12 +196,12 @@ public class HomeScreenUI : MonoBehaviour
         // The score is saved only while the name input is enabled, which setProfile switches on
         // after a game ends. Visiting the profile from the menu therefore keeps the stored score.
         // highScoreInt is saved with it, so a win's top prize is not beaten by a later, lower one.
-        if (score.text != "Not Available!" && playerProfileTextBox.GetComponent<UIInput>().enabled)
+        if (score.text != "Not Available!" && playerProfileTextBox.enabled)
         {
             PlayerPrefs.SetString("highScore", score.text);
             PlayerPrefs.SetInt("highScoreInt", (int)CheckForTrueOrFalse.priceMoney);
         }
-        playerProfileTextBox.GetComponent<UIInput>().enabled = false;
+        playerProfileTextBox.enabled = false;
         playerProfileTextBox.GetComponent<Collider>().enabled = false;
 
         // On queNo 15 the scene reloads right away and skips the closing animation.

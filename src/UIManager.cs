@@ -76,9 +76,7 @@ public class UIManager : MonoBehaviour {
     void Start()
     {
         questionNumber = 0;
-        // NeverSleep keeps the screen on during play; the first assignment is overwritten straight
-        // away.
-        Screen.sleepTimeout = 0;
+        // NeverSleep keeps the screen on during play.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
@@ -406,25 +404,25 @@ public class UIManager : MonoBehaviour {
         Debug.Log("answer");
         if (opt1.text==QuestionAndAnswersManager.instance.trueAnswer)
         {
-             audiencePollPanel.normalSprite = (audiencePoll[Random.Range(0, 3)]).name;
+             audiencePollPanel.normalSprite = audiencePoll[Random.Range(0, 3)].name;
             Debug.Log("A answer");
         }
         
         if (opt2.text==QuestionAndAnswersManager.instance.trueAnswer)
         {
-             audiencePollPanel.normalSprite = (audiencePoll[Random.Range(3, 6)]).name;
+             audiencePollPanel.normalSprite = audiencePoll[Random.Range(3, 6)].name;
             Debug.Log("B answer");
         }
         
         if (opt3.text==QuestionAndAnswersManager.instance.trueAnswer)
         {
-             audiencePollPanel.normalSprite = (audiencePoll[Random.Range(6, 9)]).name;
+             audiencePollPanel.normalSprite = audiencePoll[Random.Range(6, 9)].name;
             Debug.Log("c answer");
         }
         
         if (opt4.text==QuestionAndAnswersManager.instance.trueAnswer)
         {
-             audiencePollPanel.normalSprite = (audiencePoll[Random.Range(9, 12)]).name;
+             audiencePollPanel.normalSprite = audiencePoll[Random.Range(9, 12)].name;
             Debug.Log("d answer");
         }
 
