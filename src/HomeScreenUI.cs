@@ -96,9 +96,9 @@ public class HomeScreenUI : MonoBehaviour
     public void OnOptions()
     {
         SoundManager.instance.OnClick();
-        optPanel.transform.localScale = new Vector3(0, 0, 0);
+        optPanel.transform.localScale = Vector3.zero;
         optPanel.gameObject.SetActive(true);
-        StartCoroutine(optPane(optPanel, new Vector3(1, 1, 1)));
+        StartCoroutine(optPane(optPanel, Vector3.one));
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ public class HomeScreenUI : MonoBehaviour
     public void OnBackFromOpt()
     {
         SoundManager.instance.OnClick();
-        StartCoroutine(optPane(optPanel, new Vector3(0, 0, 0)));
+        StartCoroutine(optPane(optPanel, Vector3.zero));
         // The one-second wait outlasts the shrink animation, so the panel is hidden only after it
         // has shrunk; a pending restart then reloads the scene.
         StartCoroutine(waitFor1Sec(optPanel));
@@ -139,7 +139,7 @@ public class HomeScreenUI : MonoBehaviour
     public void OnProfile()
     {
         SoundManager.instance.OnClick();
-        profilePanel.transform.localScale = new Vector3(0, 0, 0);
+        profilePanel.transform.localScale = Vector3.zero;
         profilePanel.gameObject.SetActive(true);
         if (PlayerPrefs.GetString("profileName") == string.Empty)
         {
@@ -179,7 +179,7 @@ public class HomeScreenUI : MonoBehaviour
             lifeChange.alpha = 0.3f;
         }
 
-        StartCoroutine(optPane(profilePanel, new Vector3(1, 1, 1)));
+        StartCoroutine(optPane(profilePanel, Vector3.one));
     }
 
     public void OnBackFromProfile()
@@ -211,7 +211,7 @@ public class HomeScreenUI : MonoBehaviour
         }
         else
         {
-            StartCoroutine(optPane(profilePanel, new Vector3(0, 0, 0)));
+            StartCoroutine(optPane(profilePanel, Vector3.zero));
             StartCoroutine(waitFor1Sec(profilePanel));
         }
         AppodealDemo.instance.showInterstitial();

@@ -213,7 +213,7 @@ public class UIManager : MonoBehaviour {
                     lifePhoneAnswer.gameObject.SetActive(false);
                     lifePhone.enabled = false;
                     lifePhone.normalSprite = "PhoneOff";
-                    lifePhone.transform.localScale = new Vector3(1f,1f,1f);
+                    lifePhone.transform.localScale = Vector3.one;
                 }
 
 
