@@ -98,20 +98,20 @@ public class HomeScreenUI : MonoBehaviour
         SoundManager.instance.OnClick();
         optPanel.transform.localScale = Vector3.zero;
         optPanel.gameObject.SetActive(true);
-        StartCoroutine(optPane(optPanel, Vector3.one));
+        StartCoroutine(scalePane(optPanel, Vector3.one));
     }
 
     /// <summary>
     /// Each frame lerps from the current scale with a growing factor, so the panel eases in. The
     /// factor reaches 1 after about a third of a second, which snaps it onto the target.
     /// </summary>
-    IEnumerator optPane(UIPanel targetPane, Vector3 newPos)
+    IEnumerator scalePane(UIPanel targetPane, Vector3 newScale)
     {
         float timer = 0;
         while (timer < 1)
         {
             timer += 3 * Time.deltaTime;
-            targetPane.transform.localScale = Vector3.Lerp(targetPane.transform.localScale, newPos, timer);
+            targetPane.transform.localScale = Vector3.Lerp(targetPane.transform.localScale, newScale, timer);
             yield return 0;
         }
     }
@@ -119,7 +119,7 @@ public class HomeScreenUI : MonoBehaviour
     public void OnBackFromOpt()
     {
         SoundManager.instance.OnClick();
-        StartCoroutine(optPane(optPanel, Vector3.zero));
+        StartCoroutine(scalePane(optPanel, Vector3.zero));
         // The one-second wait outlasts the shrink animation, so the panel is hidden only after it
         // has shrunk; a pending restart then reloads the scene.
         StartCoroutine(waitFor1Sec(optPanel));
@@ -179,7 +179,7 @@ public class HomeScreenUI : MonoBehaviour
             lifeChange.alpha = 0.3f;
         }
 
-        StartCoroutine(optPane(profilePanel, Vector3.one));
+        StartCoroutine(scalePane(profilePanel, Vector3.one));
     }
 
     public void OnBackFromProfile()
@@ -211,7 +211,7 @@ public class HomeScreenUI : MonoBehaviour
         }
         else
         {
-            StartCoroutine(optPane(profilePanel, Vector3.zero));
+            StartCoroutine(scalePane(profilePanel, Vector3.zero));
             StartCoroutine(waitFor1Sec(profilePanel));
         }
         AppodealDemo.instance.showInterstitial();

@@ -59,18 +59,18 @@ public class QuestionAndAnswersManager : MonoBehaviour {
 
     /// <summary>
     /// Picks a random row from the band for the current stage, sets the prize, then fills the
-    /// labels. A queNo outside 1..15 leaves a at 0, so row 0 is loaded.
+    /// labels. A queNo outside 1..15 leaves row at 0, so row 0 is loaded.
     /// </summary>
     public void loadTheGun()
     {
-        int a = 0;
+        int row = 0;
 
         switch (queNo)
         {
             case 1:
                 // Random.Range with ints excludes the upper bound, so this picks rows 1 to 30 and
                 // the next band starts at 31 without overlap.
-                a = Random.Range(1, 31);
+                row = Random.Range(1, 31);
                 priceMoney = "5000";
                 //question 1
                 priceMoneyLong = 5000;
@@ -78,14 +78,14 @@ public class QuestionAndAnswersManager : MonoBehaviour {
 
             case 2:
                 //question 2
-                a = Random.Range(31, 61);
+                row = Random.Range(31, 61);
                 priceMoney = "10,000";
                 priceMoneyLong = 10000;
                 break;
 
             case 3:
                 //question 3
-                a = Random.Range(61, 87);
+                row = Random.Range(61, 87);
                 priceMoney = "20,000";
                 priceMoneyLong = 20000;
                 break;
@@ -94,14 +94,14 @@ public class QuestionAndAnswersManager : MonoBehaviour {
             // actually fills.
             case 4:
                 //qustion 4
-                a = Random.Range(201, 220);
+                row = Random.Range(201, 220);
                 priceMoney = "40,000";
                 priceMoneyLong = 40000;
                 break;
 
             case 5:
                 reloadBanner();
-                a = Random.Range(220, 240);
+                row = Random.Range(220, 240);
                 priceMoney = "80,000";
                 priceMoneyLong = 80000;
                 break;
@@ -109,7 +109,7 @@ public class QuestionAndAnswersManager : MonoBehaviour {
             case 6:
                 //question 6
 
-                a = Random.Range(240, 257);
+                row = Random.Range(240, 257);
                 // The display strings use Indian digit grouping, so "1,60,000" is 160000, which
                 // matches priceMoneyLong.
                 priceMoney = "1,60,000";
@@ -118,7 +118,7 @@ public class QuestionAndAnswersManager : MonoBehaviour {
 
             case 7:
                 //question 7
-                a = Random.Range(401, 416);
+                row = Random.Range(401, 416);
                 priceMoney = "3,20,000";
                 priceMoneyLong = 320000;
                 break;
@@ -126,21 +126,21 @@ public class QuestionAndAnswersManager : MonoBehaviour {
             case 8:
                 reloadBanner();
                 //question 8
-                a = Random.Range(416, 426);
+                row = Random.Range(416, 426);
                 priceMoney = "6,40,000";
                 priceMoneyLong = 640000;
                 break;
 
             case 9:
                 //question 9
-                a = Random.Range(426, 436);
+                row = Random.Range(426, 436);
                 priceMoney = "12,50,000";
                 priceMoneyLong = 1250000;
                 break;
 
             case 10:
                 //question 10
-                a = Random.Range(436, 446);
+                row = Random.Range(436, 446);
                 priceMoney = "25,00,000";
                 priceMoneyLong = 2500000;
                 break;
@@ -148,35 +148,35 @@ public class QuestionAndAnswersManager : MonoBehaviour {
             case 11:
                 reloadBanner();
                 //question 11
-                a = Random.Range(446, 457);
+                row = Random.Range(446, 457);
                 priceMoney = "50,00,000";
                 priceMoneyLong = 5000000;
                 break;
 
             case 12:
                 //question 12
-                a = Random.Range(601, 613);
+                row = Random.Range(601, 613);
                 priceMoney = "1,00,00,000";
                 priceMoneyLong = 10000000;
                 break;  
 
             case 13:
                 //question 13
-                a = Random.Range(613, 626);
+                row = Random.Range(613, 626);
                 priceMoney = "3,00,00,000";
                 priceMoneyLong = 30000000;
                 break;
 
             case 14:
                 //question 14
-                a = Random.Range(626, 638);
+                row = Random.Range(626, 638);
                 priceMoney = "5,00,00,000";
                 priceMoneyLong = 50000000;
                 break;
 
             case 15:
                 //question 15
-                a = Random.Range(801, 811);
+                row = Random.Range(801, 811);
                 priceMoney = "7,00,00,000";
                 priceMoneyLong = 70000000;
                 break;
@@ -188,13 +188,13 @@ public class QuestionAndAnswersManager : MonoBehaviour {
         UIManager.instance.victoryPriceSprite.text = "₹ " + priceMoney;
         // Columns 0 to 6 hold the question, options A to D, the correct answer text and the
         // description. The answer is matched by comparing text, not by position.
-        questionStr = QuestionAndAnswers.instance.questionArray[a,0];
-        optionA = QuestionAndAnswers.instance.questionArray[a, 1];
-        optionB = QuestionAndAnswers.instance.questionArray[a, 2];
-        optionC = QuestionAndAnswers.instance.questionArray[a, 3];
-        optionD = QuestionAndAnswers.instance.questionArray[a, 4];
-        trueAnswer = QuestionAndAnswers.instance.questionArray[a, 5];
-        answerDicsription = QuestionAndAnswers.instance.questionArray[a, 6];
+        questionStr = QuestionAndAnswers.instance.questionArray[row,0];
+        optionA = QuestionAndAnswers.instance.questionArray[row, 1];
+        optionB = QuestionAndAnswers.instance.questionArray[row, 2];
+        optionC = QuestionAndAnswers.instance.questionArray[row, 3];
+        optionD = QuestionAndAnswers.instance.questionArray[row, 4];
+        trueAnswer = QuestionAndAnswers.instance.questionArray[row, 5];
+        answerDicsription = QuestionAndAnswers.instance.questionArray[row, 6];
 
         UIManager.instance.priceMoneyAlphaSetup(queNo - 1);
         

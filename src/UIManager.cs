@@ -356,36 +356,36 @@ public class UIManager : MonoBehaviour {
 
     /// <summary>
     /// Clears the first two wrong options in the order C, A, D, B and turns off their colliders so
-    /// they cannot be tapped. a caps the count at 2.
+    /// they cannot be tapped. cleared caps the count at 2.
     /// </summary>
     private void onSureFiftyFifty()
     {
         life5050.enabled = false;
-        int a = 0;
-        if (opt3.text!=QuestionAndAnswersManager.instance.trueAnswer && a < 2)
+        int cleared = 0;
+        if (opt3.text!=QuestionAndAnswersManager.instance.trueAnswer && cleared < 2)
         {
-            a=a+1;
+            cleared=cleared+1;
             opt3.text = string.Empty;
             opt3.parent.GetComponent<Collider>().enabled = false;
         }
         
-        if (opt1.text!=QuestionAndAnswersManager.instance.trueAnswer && a < 2)
+        if (opt1.text!=QuestionAndAnswersManager.instance.trueAnswer && cleared < 2)
         {
-            a=a+1;
+            cleared=cleared+1;
             opt1.text = string.Empty;
             opt1.parent.GetComponent<Collider>().enabled = false;
         }
         
-        if (opt4.text!=QuestionAndAnswersManager.instance.trueAnswer && a < 2)
+        if (opt4.text!=QuestionAndAnswersManager.instance.trueAnswer && cleared < 2)
         {
-            a=a+1;
+            cleared=cleared+1;
             opt4.text = string.Empty;
             opt4.parent.GetComponent<Collider>().enabled = false;
         }
         
-        if (opt2.text!=QuestionAndAnswersManager.instance.trueAnswer && a < 2)
+        if (opt2.text!=QuestionAndAnswersManager.instance.trueAnswer && cleared < 2)
         {
-            a=a+1;
+            cleared=cleared+1;
             opt2.text = string.Empty;
             opt2.parent.GetComponent<Collider>().enabled = false;
         }
